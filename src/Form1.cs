@@ -46,7 +46,7 @@ namespace EasyVoiceTTS
 						// the file is reached.
 						while ((line = sr.ReadLine()) != null)
 						{
-							textstring = textstring + line;
+							textstring = textstring + line + " ";
 						}
 					} 
 					//save audio data to output.wav
