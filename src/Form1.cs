@@ -52,7 +52,6 @@ namespace EasyVoiceTTS
 					//save audio data to output.wav
 					filename = Path.GetTempPath() + "output.wav";
 
-					SpeechVoiceSpeakFlags SpFlags = SpeechVoiceSpeakFlags.SVSFlagsAsync ; 
 					// Create a SAPI voice
 					SpVoice voice = new SpVoiceClass();
 					SpFileStream fileStream = new SpFileStreamClass();
@@ -66,7 +65,7 @@ namespace EasyVoiceTTS
 					voice.Rate = -1;
 
 					// Speak the specified text
-					voice.Speak(textstring , SpFlags);
+					voice.Speak(textstring, SpeechVoiceSpeakFlags.SVSFlagsAsync);
 
 					voice.WaitUntilDone(Timeout.Infinite); 
 					// Close the output file
